@@ -284,27 +284,27 @@ namespace dummyReader
 			IniFile ini = new IniFile(settingsINI);
 
 			// Database configuration
-			ini.WriteValue("MySQL", "Server", (object)MySQLServer);
-			ini.WriteValue("MySQL", "Userid", (object)MySQLUserid);
-			ini.WriteValue("MySQL", "Password", (object)MySQLPassword);
-			ini.WriteValue("MySQL", "Port", (object)MySQLPort);
-			ini.WriteValue("MySQL", "Database", (object)DatabaseName);
+			ini.WriteValue("MySQL", "Server", MySQLServer);
+			ini.WriteValue("MySQL", "Userid", MySQLUserid);
+			ini.WriteValue("MySQL", "Password", MySQLPassword);
+			ini.WriteValue("MySQL", "Port", MySQLPort);
+			ini.WriteValue("MySQL", "Database", DatabaseName);
 
 			// Flow configuration
-			ini.WriteValue("Flow", "URL", (object)flowURL);
-			ini.WriteValue("Flow", "Content Group", (object)contentGroup);
+			ini.WriteValue("Flow", "URL", flowURL);
+			ini.WriteValue("Flow", "Content Group", contentGroup);
 
 			// Data feed controls
-			ini.WriteValue("Datafeed", "Read Interval", (object)clockInterval);
-			ini.WriteValue("Datafeed", "Enabled", (object)enabled);
+			ini.WriteValue("Datafeed", "Read Interval", clockInterval);
+			ini.WriteValue("Datafeed", "Enabled", enabled);
 
-			ini.WriteValue("Datefeed", "APIKEY", (object)apikey);
-			ini.WriteValue("Datafeed", "Season", (object)season);
-			ini.WriteValue("Datafeed", "Update Scores", (object)updateScores);
-			ini.WriteValue("Datafeed", "Update Stats", (object)updateStats);
-			ini.WriteValue("Datafeed", "Read In-Progress Games Frequently", (object)readFrequent);
-			ini.WriteValue("Datafeed", "UAT", (object)uat);
-			ini.WriteValue("Datafeed", "League Code", (object)leagueCode);
+			ini.WriteValue("Datefeed", "APIKEY", apikey);
+			ini.WriteValue("Datafeed", "Season", season);
+			ini.WriteValue("Datafeed", "Update Scores", updateScores);
+			ini.WriteValue("Datafeed", "Update Stats", updateStats);
+			ini.WriteValue("Datafeed", "Read In-Progress Games Frequently", readFrequent);
+			ini.WriteValue("Datafeed", "UAT", uat);
+			ini.WriteValue("Datafeed", "League Code", leagueCode);
 		}
 
 		#region For locking variables
